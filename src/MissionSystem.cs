@@ -159,8 +159,7 @@ public class MissionSystem : MonoBehaviour {
         string[] lines = missionAsset.text.Split('\n');
         List<string> parms = new List<string>();
         for (int i = 0; i < lines.Length; i++) {
-            // Consecutive blank lines pass an empty list, which still adds a mission with every
-            // field unset.
+            // Consecutive blank lines, or a trailing one, leave the list empty and add no mission.
             if (!string.IsNullOrEmpty(lines[i].Trim())) {
                 parms.Add(lines[i].Trim());
                 if (i < lines.Length - 1) {
@@ -168,8 +167,8 @@ public class MissionSystem : MonoBehaviour {
                 }
             }
 
-            // Add the collected mission
-            {
+            // Add the collected mission, if any lines were collected
+            if (parms.Count > 0) {
                 ParseMission(parms);
 
                 parms.Clear();

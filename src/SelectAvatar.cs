@@ -278,7 +278,7 @@ public class SelectAvatar : MonoBehaviour
 		}
 		UserStats.PlayerAvatar = selectedAvatar.avatarSettings;
 		MainMenu.SceneToLoad = selectedAvatar.avatarSettings.planetName;
-		if (MainMenu.CurrentGameMode == GameMode.MULTIPLAYER)
+		if (MainMenu.CurrentGameMode != GameMode.LOCAL_SINGLEPLAYER)
 		{
 			MultiplayerController.Me.universe = selectedAvatar.avatarSettings.universeName;
 		}

@@ -142,6 +142,6 @@ public class WorldSpaceUI : MonoBehaviour
 		}
 
 		// Points forward the same way as the camera, so the canvas is not shown mirrored.
-		transform.forward = -currentCamera.transform.forward;
+		transform.forward = currentCamera.transform.forward;
 	}
 }

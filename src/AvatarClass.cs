@@ -1,0 +1,6 @@
+public enum AvatarClass
+{
+    SOLDIER,
+    ENGINEER,
+    SCIENTIST
+}

@@ -1,0 +1,6 @@
+public enum AvatarFaction
+{
+    FEDERATION,
+    SYNDICATE,
+    NOMADS
+}

@@ -1,0 +1,4 @@
+public static class ChatPanel
+{
+    public static bool IsChatActive;
+}

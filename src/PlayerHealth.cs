@@ -1,0 +1,4 @@
+public class PlayerHealth : Photon.MonoBehaviour
+{
+    public float hitPoints = 100f;
+}

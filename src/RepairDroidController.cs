@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RepairDroidController : MonoBehaviour
+{
+    public enum EBehaviourState
+    {
+        IDLE,
+        FOLLOW,
+        REPAIR
+    }
+
+    public Sprite icon;
+    public EBehaviourState eBehaviourState;
+}

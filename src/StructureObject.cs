@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StructureObject : MonoBehaviour
+{
+    public Sprite icon;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VehicleManager : MonoBehaviour
+{
+    public Sprite icon;
+}
