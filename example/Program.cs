@@ -13,7 +13,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-static class Program
+public static class Program
 {
     const float FrameTime = 0.05f;
     static readonly string[] AvatarParts = { "Body", "BackPack", "Legs", "Helmet", "KneePads", "ShoulderPads", "Gloves" };
@@ -45,6 +45,8 @@ static class Program
             Host.RunFrames(1, FrameTime);
         }
         Show();
+        // Unity writes the preferences when the application quits.
+        PlayerPrefs.Save();
         return 0;
     }
 
@@ -65,7 +67,7 @@ static class Program
         return go;
     }
 
-    static Action BuildMenu(bool online)
+    public static Action BuildMenu(bool online)
     {
         Host.LoadScene("MainMenu");
         MainMenu.CurrentGameMode = online ? GameMode.ONLINE_CAMPAIGN : GameMode.LOCAL_SINGLEPLAYER;
@@ -136,7 +138,7 @@ static class Program
         ServerManager servers = Host.Make<ServerManager>("ServerManager", menu.panelServer.transform);
         for (int i = 1; i <= 3; i++)
         {
-            GameObject room = Child<Button>("Server " + i, servers.serverListContainer.transform);
+            GameObject room = Child<Button>("Server" + i, servers.serverListContainer.transform);
             foreach (string text in new[] { "Text ServerName", "Text Build", "Text Players", "Text Ping" }) Child<Text>(text, room.transform);
             Child<Image>("Image Favorite", room.transform).GetComponent<Image>().sprite = Blank("Favorite");
             NetworkRoomButton button = room.AddComponent<NetworkRoomButton>();
@@ -168,7 +170,7 @@ static class Program
         return avatar;
     }
 
-    static Action BuildGame()
+    public static Action BuildGame()
     {
         Host.LoadScene("Debug_PlanetSurface");
         UserStats.PlayerAvatar = ChosenAvatar();
@@ -292,7 +294,7 @@ static class Program
         }
         else
         {
-            type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.IsPublic && t.Name == objectName);
+            type = new[] { typeof(UserStats).Assembly, typeof(Object).Assembly, typeof(PhotonNetwork).Assembly }.SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.IsPublic && t.Name == objectName);
             if (type == null)
             {
                 Console.WriteLine("No object or class named " + objectName);
@@ -356,7 +358,7 @@ static class Program
     }
 
     /// <summary>The first object of that name in the scene, active or not.</summary>
-    static GameObject Find(string name)
+    public static GameObject Find(string name)
     {
         foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
         {
@@ -396,6 +398,8 @@ static class Program
         Image image = go.GetComponent<Image>();
         if (image != null && image.enabled) shown.Add("sprite " + (image.sprite != null ? image.sprite.name : "none"));
         Selectable selectable = go.GetComponent<Selectable>();
+        InputField field = go.GetComponent<InputField>();
+        if (field != null) shown.Add("\"" + field.text + "\"");
         if (selectable != null) shown.Add(selectable.interactable ? "interactable" : "not interactable");
         Renderer renderer = go.GetComponent<Renderer>();
         if (renderer != null && renderer.material != null) shown.Add("material " + renderer.material.name + " " + renderer.material.color);
