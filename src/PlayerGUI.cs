@@ -52,11 +52,11 @@ public class PlayerGUI : MonoBehaviour
 
     private void CloseConfirmBox(string method)
     {
-        confirmBox.SetActive(false);
         if (!string.IsNullOrEmpty(method))
         {
             m_confirmTarget.SendMessage(method);
         }
+        confirmBox.SetActive(false);
     }
 
     public void SpawnCenterMessage(string title, string message)

@@ -196,23 +196,19 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        /// <summary>The state last played, with its layer and normalized time.</summary>
+        /// <summary>The state last played.</summary>
         public string stateName;
-        public float normalizedTime;
 
-        public void Play(string state, int layer = -1, float time = 0f)
+        public void Play(string state, int layer = -1, float normalizedTime = 0f)
         {
             stateName = state;
-            normalizedTime = time;
         }
     }
 
     public class AudioSource : Behaviour
     {
-        /// <summary>The clip last played.</summary>
-        public AudioClip lastPlayed;
-
-        public void PlayOneShot(AudioClip clip) { lastPlayed = clip; }
+        /// <summary>There is no sound device here: the clip is not heard.</summary>
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     /// <summary>An HTTP GET started at once; the standard http_proxy setting applies.</summary>

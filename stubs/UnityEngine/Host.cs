@@ -218,7 +218,7 @@ namespace UnityEngine
         /// Copies the original's GameObject with its children and components; each public field and
         /// each reference into the original hierarchy points at its clone.
         /// </summary>
-        internal static T Clone<T>(T original, Transform parent) where T : Object
+        internal static T Clone<T>(T original, Transform parent, Vector3? position = null) where T : Object
         {
             GameObject source = (original as Component)?.gameObject ?? (GameObject)(Object)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -237,6 +237,7 @@ namespace UnityEngine
                 }
                 if (from is Behaviour behaviour) ((Behaviour)pair.Value).enabled = behaviour.enabled;
             }
+            copy.transform.position = position ?? copy.transform.position;
             copy.isAsset = false;
             roots.Add(copy);
             if (parent != null) copy.transform.SetParent(parent);

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         public static void Destroy(Object obj)
         {
@@ -36,9 +35,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T clone = Host.Clone(original, null);
-            ((clone as Component)?.gameObject ?? clone as GameObject).transform.position = position;
-            return clone;
+            return Host.Clone(original, null, position);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
