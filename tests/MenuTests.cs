@@ -203,15 +203,22 @@ public class ServerBrowserTests : SceneTest
         Assert.Equal("0/0 殖民地成员在线    |    22 在线玩家", Find<Text>("TotalPlayers").text);
     }
 
+    /// <summary>The server panel, once the avatar fetch has failed and brought the main panel back.</summary>
+    static void OpenServers()
+    {
+        Menu(true);
+        FramesUntil(() => MainMenu.Me.warning.activeSelf);
+        MainMenu.Me.BringInServer();
+        Frames();
+    }
+
     static string[] Rows() { return ServerManager.Me.serverListContainer.GetComponentsInChildren<NetworkRoomButton>().Select(b => b.name).ToArray(); }
 
     [Fact]
     public void FavouritesComeFirstAndSelectingEnablesJoinAndFavourite()
     {
         PlayerPrefs.SetInt("ServerFav:Server3", 1);
-        Menu(true);
-        MainMenu.Me.BringInServer();
-        Frames();
+        OpenServers();
         Assert.Equal(new[] { "Server3", "Server1", "Server2" }, Rows());
         Assert.Equal(new[] { "Server 1", "0.938", "3/12", "0" }, new[] { "Text ServerName", "Text Build", "Text Players", "Text Ping" }.Select(n => Program.Find("Server1").transform.Find(n).GetComponent<Text>().text));
         Assert.False(ServerManager.Me.Btn_Join.interactable);
@@ -234,18 +241,14 @@ public class ServerBrowserTests : SceneTest
         Assert.Equal("7/12", Program.Find("Server1").transform.Find("Text Players").GetComponent<Text>().text);
 
         // A new run keeps the favourite.
-        Menu(true);
-        MainMenu.Me.BringInServer();
-        Frames();
+        OpenServers();
         Assert.Equal(new[] { "Server1", "Server3", "Server2" }, Rows());
     }
 
     [Fact]
     public void AFullRoomKeepsJoinOff()
     {
-        Menu(true);
-        MainMenu.Me.BringInServer();
-        Frames();
+        OpenServers();
         Find<NetworkRoomButton>("Server2").SelectRoom();
         Assert.False(ServerManager.Me.Btn_Join.interactable);
         Assert.Equal(ServerManager.Me.inactiveTextColor, ServerManager.Me.Text_Join.color);
