@@ -18,13 +18,8 @@ namespace HighlightingSystem
     public class Highlighter : MonoBehaviour
     {
         public bool constantOn;
-        public Color constantColor;
 
-        public void ConstantOn(Color color, float time)
-        {
-            constantOn = true;
-            constantColor = color;
-        }
+        public void ConstantOn(Color color, float time) { constantOn = true; }
 
         public void ConstantOff(float time) { constantOn = false; }
     }

@@ -109,14 +109,9 @@ namespace UnityEngine
         /// <summary>The display's modes; the host may set up another display.</summary>
         public static Resolution[] resolutions = { new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 } };
         public static bool fullScreen = true;
-        public static int width = 1920, height = 1080;
 
-        public static void SetResolution(int newWidth, int newHeight, bool full)
-        {
-            width = newWidth;
-            height = newHeight;
-            fullScreen = full;
-        }
+        /// <summary>There is no display to switch here; only the full-screen flag is kept.</summary>
+        public static void SetResolution(int width, int height, bool full) { fullScreen = full; }
     }
 
     public static class QualitySettings

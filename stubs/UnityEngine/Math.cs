@@ -57,7 +57,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float w;
 
         public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
     }
@@ -127,15 +127,11 @@ namespace UnityEngine
     public struct Keyframe
     {
         public float time, value;
-
-        public Keyframe(float time, float value) { this.time = time; this.value = value; }
     }
 
     public class AnimationCurve
     {
-        public Keyframe[] keys;
-
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+        public Keyframe[] keys = new Keyframe[0];
 
         /// <summary>Linear between the keys, held flat before the first and after the last.</summary>
         public float Evaluate(float time)
