@@ -5,15 +5,15 @@ using UnityEngine;
 /// </summary>
 public abstract class CharacterDebugPanel : WorldSpaceUI
 {
-    protected abstract void UpdateDetails();
+	protected abstract void UpdateDetails();
 
-    void Update()
-    {
-        if (target == null)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        UpdateDetails();
-    }
+	void Update()
+	{
+		if (target == null)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		UpdateDetails();
+	}
 }

@@ -1,27 +1,31 @@
+using System;
+using UnityEngine;
+
 [System.Serializable]
 public class ItemPair
 {
-    public string type;
-    public int amount;
+	public string type;
 
-    public ItemPair(string type, int amount)
-    {
-        this.type = type;
-        this.amount = amount;
-    }
+	public int amount;
 
-    public static ItemPair[] CopyArray(ItemPair[] array)
-    {
-        // As ItemPacket.CopyArray: an empty array also yields null.
-        if (array == null || array.Length <= 0)
-        {
-            return null;
-        }
-        ItemPair[] copy = new ItemPair[array.Length];
-        for (int i = 0; i < copy.Length; i++)
-        {
-            copy[i] = new ItemPair(array[i].type, array[i].amount);
-        }
-        return copy;
-    }
+	public ItemPair(string type, int amount)
+	{
+		this.type = type;
+		this.amount = amount;
+	}
+
+	public static ItemPair[] CopyArray(ItemPair[] array)
+	{
+		// As ItemPacket.CopyArray: an empty array also yields null.
+		if (array == null || array.Length <= 0)
+		{
+			return null;
+		}
+		ItemPair[] array2 = new ItemPair[array.Length];
+		for (int i = 0; i < array2.Length; i++)
+		{
+			array2[i] = new ItemPair(array[i].type, array[i].amount);
+		}
+		return array2;
+	}
 }
