@@ -170,18 +170,18 @@ public class GameTests : SceneTest
         Frames();
         Assert.True(debug.GetComponent<Canvas>().enabled && debug.m_debugCamera.enabled);
 
-        PlayerDebugPanel player = debug.GetComponentsInChildren<PlayerDebugPanel>().Single();
+        PlayerDebugPanel player = debug.gameObject.GetComponentsInChildren<PlayerDebugPanel>().Single();
         Assert.Equal(new[] { "Ava", "性别:F", "持有人ID: 1", "生命值: 100" }, new[] { player.textName, player.textGender, player.textPhotonOwnerId, player.textHealth }.Select(t => t.text));
         Object.FindObjectsOfType<PlayerHealth>()[0].hitPoints = 60f;
         PlayerControl.Me.avatarSettings = null;
         Frames();
         Assert.Equal(new[] { "Player", "性别: N/A", "生命值: 60" }, new[] { player.textName, player.textGender, player.textHealth }.Select(t => t.text));
-        Assert.Equal("S0: 40\nS1: 15\n", debug.GetComponentsInChildren<CreatureDebugPanel>().Single().textHealth.text);
-        Assert.Equal("State: IDLE", debug.GetComponentsInChildren<DroidDebugPanel>().Single().textState.text);
+        Assert.Equal("S0: 40\nS1: 15\n", debug.gameObject.GetComponentsInChildren<CreatureDebugPanel>().Single().textHealth.text);
+        Assert.Equal("State: IDLE", debug.gameObject.GetComponentsInChildren<DroidDebugPanel>().Single().textState.text);
 
         Object.Destroy(Program.Find("Creature"));
         Frames();
-        Assert.Empty(debug.GetComponentsInChildren<CreatureDebugPanel>());
+        Assert.Empty(debug.gameObject.GetComponentsInChildren<CreatureDebugPanel>());
         Host.PressKey(KeyCode.F12);
         Frames();
         Assert.False(debug.GetComponent<Canvas>().enabled || debug.m_debugCamera.enabled);

@@ -94,7 +94,7 @@ public class AvatarSelectionTests : SceneTest
         SaveAvatar(Ava);
         Menu();
         AvatarViewer viewer = Find<AvatarViewer>("AvatarViewer");
-        Renderer[] parts = viewer.modelRoot.GetComponentsInChildren<Renderer>();
+        Renderer[] parts = viewer.modelRoot.gameObject.GetComponentsInChildren<Renderer>();
         Assert.Equal(7, parts.Length);
         Assert.All(parts, p => Assert.StartsWith("ENGINEER ", p.material.name));
         Assert.All(parts, p => Assert.Equal(new Color(1f, 0.25f, 0.2f), p.material.color));
@@ -127,7 +127,7 @@ public class AvatarSelectionTests : SceneTest
         viewer.avatarClass = AvatarClass.SOLDIER;
         viewer.avatarFaction = AvatarFaction.NOMADS;
         Frames();
-        Renderer[] parts = viewer.modelRoot.GetComponentsInChildren<Renderer>();
+        Renderer[] parts = viewer.modelRoot.gameObject.GetComponentsInChildren<Renderer>();
         Assert.Equal(7, parts.Length);
         Assert.All(parts, p => Assert.StartsWith("SOLDIER ", p.material.name));
         Assert.All(parts, p => Assert.Equal(new Color(0.9f, 0.75f, 0.2f), p.material.color));

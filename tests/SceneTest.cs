@@ -91,6 +91,6 @@ public abstract class SceneTest : IDisposable
 
     protected static string[] ListedNames(SelectAvatar select)
     {
-        return select.selectionContainer.GetComponentsInChildren<AvatarSelection>().Select(s => s.text_name.text).ToArray();
+        return select.selectionContainer.gameObject.GetComponentsInChildren<AvatarSelection>().Select(s => s.text_name.text).ToArray();
     }
 }

@@ -26,15 +26,12 @@ public static class PhotonNetwork
 
     public static ClientState connectionStateDetailed = ClientState.PeerCreated;
     public static string gameVersion = string.Empty;
-    private static bool s_offlineMode;
 
     /// <summary>Set true: connected offline at once, and OnConnectedToMaster is sent.</summary>
     public static bool offlineMode
     {
-        get { return s_offlineMode; }
         set
         {
-            s_offlineMode = value;
             connectionStateDetailed = value ? ClientState.ConnectedToMaster : ClientState.PeerCreated;
             if (value) SendToAll("OnConnectedToMaster");
         }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's value types and math helpers, with the same formulas.
+// Stand-in for Unity's value types and math helpers. PerlinNoise is a 2D gradient noise of its own
+// in 0..1, not Unity's table.
 using System;
 
 namespace UnityEngine
@@ -57,9 +58,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float w;
-
-        public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
+        public static Quaternion identity { get { return new Quaternion(); } }
     }
 
     public struct Color
@@ -124,26 +123,9 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : s_random.Next(min, max); }
     }
 
-    public struct Keyframe
-    {
-        public float time, value;
-    }
-
     public class AnimationCurve
     {
-        public Keyframe[] keys = new Keyframe[0];
-
-        /// <summary>Linear between the keys, held flat before the first and after the last.</summary>
-        public float Evaluate(float time)
-        {
-            if (keys.Length == 0) return 0f;
-            if (time <= keys[0].time) return keys[0].value;
-            for (int i = 1; i < keys.Length; i++)
-            {
-                if (time <= keys[i].time)
-                    return keys[i - 1].value + (keys[i].value - keys[i - 1].value) * (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time);
-            }
-            return keys[keys.Length - 1].value;
-        }
+        /// <summary>A curve with no keys, as nothing here sets one: 0 everywhere, as Unity's is.</summary>
+        public float Evaluate(float time) { return 0f; }
     }
 }
