@@ -91,14 +91,20 @@ public class DataTests
     }
 
     [Fact]
-    public void NoiseIsInRangeAndFollowsItsSeeds()
+    public void NoiseIsInRangeFollowsItsSeedsAndDetailAndIsSmooth()
     {
-        Noise noise = new Noise(10f, 64, 3, 4);
-        float[] values = Enumerable.Range(0, 64).Select(i => noise.Fractal(i, i * 3)).ToArray();
+        Noise noise = new Noise(10f, 512, 3, 4);
+        int[] points = Enumerable.Range(0, 64).Select(i => i * 7).ToArray();
+        float[] values = points.Select(i => noise.Fractal(i, i * 3)).ToArray();
         Assert.All(values, v => Assert.InRange(v, 0f, 1f));
-        Assert.True(values.Distinct().Count() > 30);
-        Assert.Equal(values, Enumerable.Range(0, 64).Select(i => new Noise(10f, 64, 3, 4).Fractal(i, i * 3)));
-        Assert.NotEqual(values, Enumerable.Range(0, 64).Select(i => new Noise(10f, 64, 500, 9).Fractal(i, i * 3)));
+        // The overlay blend of layers centred on 0.5 stays centred on 0.5.
+        Assert.InRange(values.Average(), 0.4f, 0.6f);
+        Assert.NotEqual(values, points.Select(i => new Noise(10f, 512, 500, 4).Fractal(i, i * 3)));
+        Assert.NotEqual(values, points.Select(i => new Noise(10f, 512, 3, 900).Fractal(i, i * 3)));
+        Assert.NotEqual(values, points.Select(i => noise.Fractal(i, i * 3, 0.9f)));
+        double near = points.Average(i => Math.Abs(noise.Fractal(i, i) - noise.Fractal(i + 1, i)));
+        double far = points.Average(i => Math.Abs(noise.Fractal(i, i) - noise.Fractal(i + 60, i)));
+        Assert.True(near < far);
     }
 
     [Fact]

@@ -27,6 +27,9 @@ public class GameTests : SceneTest
         header.OnActivateColonyOption();
         Assert.Equal("殖民地 11", header.textColony.text);
         Assert.Contains(":11:殖民地 11:", SavedLine("Ava"));
+        // The colony's owner gets no menu to leave it.
+        header.ToggleColonyMenu();
+        Assert.False(header.colonyMenu.activeSelf);
     }
 
     [Fact]

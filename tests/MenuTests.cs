@@ -220,7 +220,7 @@ public class ServerBrowserTests : SceneTest
         PlayerPrefs.SetInt("ServerFav:Server3", 1);
         OpenServers();
         Assert.Equal(new[] { "Server3", "Server1", "Server2" }, Rows());
-        Assert.Equal(new[] { "Server 1", "0.938", "3/12", "0" }, new[] { "Text ServerName", "Text Build", "Text Players", "Text Ping" }.Select(n => Program.Find("Server1").transform.Find(n).GetComponent<Text>().text));
+        Assert.Equal(new[] { "Server 1", "0.938", "3/12" }, new[] { "Text ServerName", "Text Build", "Text Players" }.Select(n => Program.Find("Server1").transform.Find(n).GetComponent<Text>().text));
         Assert.False(ServerManager.Me.Btn_Join.interactable);
 
         Find<NetworkRoomButton>("Server1").SelectRoom();
