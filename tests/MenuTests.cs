@@ -169,7 +169,8 @@ public class OnlineAvatarTests : SceneTest
     [Fact]
     public void AFailedConnectionShowsTheWarningAndReturnsToTheMainPanel()
     {
-        Menu(true);
+        // The server panel comes in before the first frame, so before the fetch's answer is seen.
+        Program.BuildMenu(true)();
         MainMenu.Me.BringInServer();
         FramesUntil(() => MainMenu.Me.warning.activeSelf);
         Assert.StartsWith("There was an error connecting to the network", MainMenu.Me.textWarning.text);
