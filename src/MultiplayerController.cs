@@ -1,3 +1,4 @@
+using MainMenu2DGUI;
 using UnityEngine;
 
 /// <summary>
