@@ -26,6 +26,15 @@ public class PlayerControl : MonoBehaviour
         avatarSettings = UserStats.PlayerAvatar;
     }
 
+    /// <summary>
+    /// A colony invites the player, as the network's message calls it; the header then offers the answer.
+    /// </summary>
+    public void ReceiveColonyInvite(uint colonyID, string colonyName)
+    {
+        invitedColonyID = colonyID;
+        invitedColonyName = colonyName;
+    }
+
     public void ActivateRespondToInviteDialog()
     {
         PlayerGUI.Me.ActivateConfirmBox(gameObject, "OnAcceptColonyInvite", "OnDeclineColonyInvite", "Join " + invitedColonyName + "?", "Yes", "No");

@@ -58,8 +58,7 @@ public class GameTests : SceneTest
         SaveAvatar(Ava);
         Game();
         AvatarNameHeader header = Find<AvatarNameHeader>("AvatarNameHeader");
-        PlayerControl.Me.invitedColonyID = 5;
-        PlayerControl.Me.invitedColonyName = "Rangers";
+        PlayerControl.Me.ReceiveColonyInvite(5, "Rangers");
         header.gameObject.SetActive(false);
         header.gameObject.SetActive(true);
         Assert.Equal("回应邀请", header.textColony.text);
@@ -69,7 +68,7 @@ public class GameTests : SceneTest
         Assert.False(PlayerControl.Me.hasColonyInvite);
         Assert.Contains(":5:Rangers:", SavedLine("Ava"));
 
-        PlayerControl.Me.invitedColonyID = 6;
+        PlayerControl.Me.ReceiveColonyInvite(6, "Dust");
         PlayerControl.Me.ActivateRespondToInviteDialog();
         PlayerGUI.Me.OnConfirmBoxNo();
         Assert.False(PlayerControl.Me.hasColonyInvite);
