@@ -186,7 +186,7 @@ public static class Program
         PhotonView view = player.gameObject.AddComponent<PhotonView>();
         view.ownerId = 1;
         view.isMine = true;
-        PlayerHealth health = player.gameObject.AddComponent<PlayerHealth>();
+        player.gameObject.AddComponent<PlayerHealth>();
         player.gameObject.AddComponent<PlayerInventory>().items = new List<ItemPacket> { new ItemPacket("Iron", 10, 1f, string.Empty), new ItemPacket("Copper", 2, 1f, string.Empty) };
         player.gameObject.AddComponent<PlayerInput>();
         MissionSystem missions = Host.Make<MissionSystem>("MissionSystem", player.transform);
@@ -237,9 +237,6 @@ public static class Program
 
         return () =>
         {
-            debug.SpawnPlayerDebugUIPanel(health, player);
-            debug.SpawnCreatureDebugUIPanel(creature);
-            debug.SpawnDroidDebugUIPanel(droid);
             damage.Initialize("25", Color.red, 1f, 1f);
             pickup.SetInfo(ItemInterface.CreateItem(new ItemPacket("Iron", 5, 1f, string.Empty)));
             curved.SetCurvedUI();

@@ -12,4 +12,9 @@ public class CreatureHealth : MonoBehaviour
     }
 
     public Segment[] segments;
+
+    void Start()
+    {
+        DebugUIManager.Me.SpawnCreatureDebugUIPanel(this);
+    }
 }

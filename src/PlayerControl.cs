@@ -26,6 +26,11 @@ public class PlayerControl : MonoBehaviour
         avatarSettings = UserStats.PlayerAvatar;
     }
 
+    void Start()
+    {
+        DebugUIManager.Me.SpawnPlayerDebugUIPanel(GetComponent<PlayerHealth>(), this);
+    }
+
     /// <summary>
     /// A colony invites the player, as the network's message calls it; the header then offers the answer.
     /// </summary>

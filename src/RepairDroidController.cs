@@ -11,4 +11,9 @@ public class RepairDroidController : MonoBehaviour
 
     public Sprite icon;
     public EBehaviourState eBehaviourState;
+
+    void Start()
+    {
+        DebugUIManager.Me.SpawnDroidDebugUIPanel(this);
+    }
 }
