@@ -163,7 +163,18 @@ public static class Program
         string[] saved;
         if (LocalSaveLoadUtility.LoadAllLocalPlayers(out saved))
         {
-            foreach (string line in saved.Where(s => !string.IsNullOrEmpty(s))) return AvatarSettings.StringToAvatar(line);
+            foreach (string line in saved.Where(s => !string.IsNullOrEmpty(s)))
+            {
+                // As the menu does: a save that doesn't parse is logged and skipped.
+                try
+                {
+                    return AvatarSettings.StringToAvatar(line);
+                }
+                catch (Exception ex)
+                {
+                    Debug.LogError("Error parsing data: " + ex);
+                }
+            }
         }
         AvatarSettings avatar = new AvatarSettings { ID = 7, name = LocalSaveLoadUtility.LoadRandomCharacterName(), gender = "F", planetName = "Debug_PlanetSurface", universeName = "Osiris" };
         LocalSaveLoadUtility.SaveLocalPlayer(avatar.name, avatar.ToString());
