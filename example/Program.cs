@@ -176,7 +176,7 @@ public static class Program
                 }
             }
         }
-        AvatarSettings avatar = new AvatarSettings { ID = 7, name = LocalSaveLoadUtility.LoadRandomCharacterName(), gender = "F", planetName = "Debug_PlanetSurface", universeName = "Osiris" };
+        AvatarSettings avatar = new AvatarSettings { ID = 7, name = LocalSaveLoadUtility.LoadRandomCharacterName(), gender = "F", planetName = "Debug_PlanetSurface", universeName = "Vela" };
         LocalSaveLoadUtility.SaveLocalPlayer(avatar.name, avatar.ToString());
         return avatar;
     }

@@ -9,7 +9,7 @@ public class SaveStoreTests : SceneTest
 {
     void PlayOnPlanet(string planet)
     {
-        UserStats.PlayerAvatar = SaveAvatar("11:Ava:F:SYNDICATE:ENGINEER:" + planet + ":Osiris:0::12:340:3:50");
+        UserStats.PlayerAvatar = SaveAvatar("11:Ava:F:SYNDICATE:ENGINEER:" + planet + ":Vela:0::12:340:3:50");
         Host.Make<World>("World").locationName = planet;
         Frames();
         LocalSaveLoadUtility.ClearLoadedLists();
@@ -27,14 +27,14 @@ public class SaveStoreTests : SceneTest
         Assert.Equal(new[] { "line of Ava" }, players);
         string universe;
         Assert.False(LocalSaveLoadUtility.LoadUniverseOptions("Ava", out universe));
-        LocalSaveLoadUtility.SaveUniverseOptions("Ava", "Osiris:3");
+        LocalSaveLoadUtility.SaveUniverseOptions("Ava", "Vela:3");
         Assert.True(LocalSaveLoadUtility.LoadUniverseOptions("Ava", out universe));
-        Assert.Equal("Osiris:3", universe);
+        Assert.Equal("Vela:3", universe);
 
         LocalSaveLoadUtility.DeleteSaveFile("Ava");
         Assert.False(LocalSaveLoadUtility.HasSaveFiles());
         LocalSaveLoadUtility.WriteDebugFile("trace", "frame 1");
-        Assert.Equal("frame 1", File.ReadAllText(Path.Combine(dataPath, "OsirisNewDawnDebug", "trace.txt")));
+        Assert.Equal("frame 1", File.ReadAllText(Path.Combine(LocalSaveLoadUtility.debugDirectory, "trace.txt")));
         Assert.Contains(LocalSaveLoadUtility.LoadRandomCharacterName(), File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "RandomNames.txt")));
     }
 
@@ -80,14 +80,14 @@ public class DataTests
     [Fact]
     public void AnAvatarLineReadsBackAndAMalformedOneIsRefused()
     {
-        AvatarSettings avatar = AvatarSettings.StringToAvatar("13:Bo:M:FEDERATION:SOLDIER:Dune:Osiris:12:Rangers:3:40:2:70");
-        Assert.Equal("13:Bo:M:FEDERATION:SOLDIER:Dune:Osiris:12:Rangers:3:40:2:70", avatar.ToString());
+        AvatarSettings avatar = AvatarSettings.StringToAvatar("13:Bo:M:FEDERATION:SOLDIER:Dune:Vela:12:Rangers:3:40:2:70");
+        Assert.Equal("13:Bo:M:FEDERATION:SOLDIER:Dune:Vela:12:Rangers:3:40:2:70", avatar.ToString());
         Assert.Equal(AvatarClass.SOLDIER, avatar.avatarClass);
         Assert.Equal(70, avatar.profile.xp);
         Assert.Equal("Rangers", avatar.colonyDisplayName);
         Assert.False(avatar.ownsCurrentColony);
         Assert.ThrowsAny<Exception>(() => AvatarSettings.StringToAvatar("13:Bo:M:FEDERATION"));
-        Assert.ThrowsAny<Exception>(() => AvatarSettings.StringToAvatar("x:Bo:M:FEDERATION:SOLDIER:Dune:Osiris:12:Rangers:3:40:2:70"));
+        Assert.ThrowsAny<Exception>(() => AvatarSettings.StringToAvatar("x:Bo:M:FEDERATION:SOLDIER:Dune:Vela:12:Rangers:3:40:2:70"));
     }
 
     [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 public class GameTests : SceneTest
 {
-    const string Ava = "11:Ava:F:SYNDICATE:ENGINEER:Crater:Osiris:0::12:340:3:50";
+    const string Ava = "11:Ava:F:SYNDICATE:ENGINEER:Crater:Vela:0::12:340:3:50";
 
     string SavedLine(string name) { return File.ReadAllText(Path.Combine(SaveFolder, name, "Player.txt")); }
 
@@ -35,7 +35,7 @@ public class GameTests : SceneTest
     [Fact]
     public void LeavingAColonyAsksFirstThenClearsAndSavesIt()
     {
-        SaveAvatar("13:Bo:M:FEDERATION:SOLDIER:Dune:Osiris:12:Rangers:3:40:1:0");
+        SaveAvatar("13:Bo:M:FEDERATION:SOLDIER:Dune:Vela:12:Rangers:3:40:1:0");
         Game();
         AvatarNameHeader header = Find<AvatarNameHeader>("AvatarNameHeader");
         header.ToggleColonyMenu();

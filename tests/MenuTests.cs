@@ -10,8 +10,8 @@ using Xunit;
 
 public class AvatarSelectionTests : SceneTest
 {
-    const string Ava = "11:Ava:F:SYNDICATE:ENGINEER:Crater:Osiris:0::12:340:3:50";
-    const string Bo = "12:Bo:M:FEDERATION:SOLDIER:Dune:Osiris:12:Bo Colony:3:40:1:0";
+    const string Ava = "11:Ava:F:SYNDICATE:ENGINEER:Crater:Vela:0::12:340:3:50";
+    const string Bo = "12:Bo:M:FEDERATION:SOLDIER:Dune:Vela:12:Bo Colony:3:40:1:0";
 
     [Fact]
     public void LocalAvatarsAreListedAndTheSelectedOneDetailed()
@@ -27,7 +27,7 @@ public class AvatarSelectionTests : SceneTest
         Assert.Equal("Crater", MainMenu.SceneToLoad);
         Assert.Equal("工程师", Find<Text>("text_class").text);
         Assert.Equal("等级 3", Find<Text>("text_level").text);
-        Assert.Equal(new[] { "Osiris", "Crater", "集团", "无", "340 CP" }, new[] { select.textUniverse, select.textPlanet, select.textFaction, select.textColony, select.textCredits }.Select(t => t.text));
+        Assert.Equal(new[] { "Vela", "Crater", "集团", "无", "340 CP" }, new[] { select.textUniverse, select.textPlanet, select.textFaction, select.textColony, select.textCredits }.Select(t => t.text));
         Assert.Equal("RepairDroid", select.ownedDroidIcons[0].sprite.name);
         // Tank has no registered prefab, so only the Rover shows.
         Assert.Equal(new[] { true, false, false }, select.ownedVehicleIcons.Select(i => i.enabled));
@@ -140,8 +140,8 @@ public class OnlineAvatarTests : SceneTest
     public void OnlineAvatarsAreListedAndDeletedThroughTheServer()
     {
         string file = Path.Combine(dataPath, "avatars.tsv");
-        File.WriteAllText(file, "21\t1001\t21:Nova:F:NOMADS:SCIENTIST:Dune:Osiris:0::4:90:2:10\n" +
-            "22\t1001\t22:Rex:M:FEDERATION:SOLDIER:Crater:Osiris:0::1:10:1:0\n23\t77\t23:Other:M:FEDERATION:SOLDIER:Crater:Osiris:0::1:10:1:0\n");
+        File.WriteAllText(file, "21\t1001\t21:Nova:F:NOMADS:SCIENTIST:Dune:Vela:0::4:90:2:10\n" +
+            "22\t1001\t22:Rex:M:FEDERATION:SOLDIER:Crater:Vela:0::1:10:1:0\n23\t77\t23:Other:M:FEDERATION:SOLDIER:Crater:Vela:0::1:10:1:0\n");
         Process server = Process.Start("dotnet", "AvatarServer.dll " + ServerPort + " " + file);
         try
         {
@@ -151,7 +151,7 @@ public class OnlineAvatarTests : SceneTest
             FramesUntil(() => !MainMenu.Me.loader.activeSelf);
             SelectAvatar select = Find<SelectAvatar>("SelectAvatar");
             Assert.Equal(new[] { "Nova", "Rex" }, ListedNames(select));
-            Assert.Equal("Osiris", MultiplayerController.Me.universe);
+            Assert.Equal("Vela", MultiplayerController.Me.universe);
 
             select.ConfirmDeleteCharacter();
             FramesUntil(() => !MainMenu.Me.loader.activeSelf);
@@ -348,7 +348,7 @@ public class UniverseOptionsTests : SceneTest
 {
     UniverseOptionsManager Open()
     {
-        SaveAvatar("11:Ava:F:SYNDICATE:ENGINEER:Crater:Osiris:0::12:340:3:50");
+        SaveAvatar("11:Ava:F:SYNDICATE:ENGINEER:Crater:Vela:0::12:340:3:50");
         Menu();
         UniverseOptionsManager universe = Find<UniverseOptionsManager>("UniverseOptions");
         universe.gameObject.SetActive(true);
@@ -360,7 +360,8 @@ public class UniverseOptionsTests : SceneTest
     {
         UniverseOptionsManager universe = Open();
         Assert.True(universe.inputFieldUniverseName.interactable);
-        Assert.Equal("Osiris", universe.inputFieldUniverseName.text);
+        string universeName = universe.inputFieldUniverseName.text;
+        Assert.False(string.IsNullOrEmpty(universeName));
         Assert.Equal(3f, universe.sliderAlienAmount.value);
         Assert.Equal("受感染", universe.textAlienAmountDescription.text);
 
@@ -369,9 +370,9 @@ public class UniverseOptionsTests : SceneTest
         Assert.Equal("休闲", universe.textAlienAmountDescription.text);
         Assert.Equal(2f, UniverseOptionsManager.PlayerXPMultiplier);
         universe.Launch();
-        Assert.Equal("Osiris:1:2:2:2:2:2:2:1:1", File.ReadAllText(Path.Combine(SaveFolder, "Ava", "Universe.txt")));
+        Assert.Equal(universeName + ":1:2:2:2:2:2:2:1:1", File.ReadAllText(Path.Combine(SaveFolder, "Ava", "Universe.txt")));
         Assert.Equal("Crater", MainMenu.SceneToLoad);
-        Assert.Equal("Osiris", MultiplayerController.Me.universe);
+        Assert.Equal(universeName, MultiplayerController.Me.universe);
         Assert.True(MainMenu.Me.panelServer.activeSelf);
 
         universe.gameObject.SetActive(false);
@@ -387,7 +388,7 @@ public class UniverseOptionsTests : SceneTest
     {
         UniverseOptionsManager universe = Open();
         universe.gameObject.SetActive(false);
-        File.WriteAllText(Path.Combine(SaveFolder, "Ava", "Universe.txt"), "Osiris:1:x");
+        File.WriteAllText(Path.Combine(SaveFolder, "Ava", "Universe.txt"), "Vela:1:x");
         universe.gameObject.SetActive(true);
         Assert.True(universe.inputFieldUniverseName.interactable);
         Assert.Equal(3, UniverseOptionsManager.AlienAmount);

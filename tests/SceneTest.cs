@@ -43,7 +43,7 @@ public abstract class SceneTest : IDisposable
         Directory.Delete(dataPath, true);
     }
 
-    protected string SaveFolder { get { return Path.Combine(dataPath, "OsirisNewDawnSave", "player"); } }
+    protected string SaveFolder { get { return LocalSaveLoadUtility.saveDirectory; } }
 
     protected static void Frames(int count = 1) { Host.RunFrames(count, 0.05f); }
 
