@@ -126,6 +126,8 @@ public static class Program
 
         OptionsMenu options = Host.Make<OptionsMenu>("Options");
         options.gameObject.SetActive(false);
+        // As the scene wires it: a new value on the quality slider runs that preset.
+        options.Slider_GraphicsQuality.onValueChanged.AddListener(options.SetGraphicsQuality);
         options.masterMixer = new AudioMixer { name = "Master" };
         options.cameraFilterPack_FX_Glitch = camera.gameObject.AddComponent<CameraFilterPack_FX_Glitch1>();
         options.Enum_GraphicsQuality = new[] { "低", "中", "高", "极高" };

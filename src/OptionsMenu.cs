@@ -294,10 +294,10 @@ public class OptionsMenu : MonoBehaviour
 			}
 		}
 
-		// Text and slider are set directly rather than through SetGraphicsQuality, which would
-		// overwrite the saved detail settings with the preset's values.
+		// Text and slider are set without running SetGraphicsQuality, the slider's handler, which
+		// would overwrite the saved detail settings with the preset's values.
 		Text_GraphicsQuality.text = "图形质量: " + Enum_GraphicsQuality[optionsGraphicsQuality];
-		Slider_GraphicsQuality.value = optionsGraphicsQuality;
+		Slider_GraphicsQuality.SetValueWithoutNotify(optionsGraphicsQuality);
 		SetTerrainDetail(optionsTerrainDetail);
 		Slider_TerrainDetail.value = optionsTerrainDetail;
 		
@@ -341,6 +341,8 @@ public class OptionsMenu : MonoBehaviour
 	{
 		optionsWindowed = PlayerPrefs.GetInt("FullScreen");
 		optionsResolution = PlayerPrefs.GetInt("ResolutionSetting");
+		// An index saved on a monitor with more modes falls back to this monitor's last one.
+		if(resolutions != null)	optionsResolution = Mathf.Min(optionsResolution, resolutions.Length - 1);
 		optionsGraphicsQuality = PlayerPrefs.GetInt("GraphicsQuality");
 		optionsShadows = PlayerPrefs.GetInt("ShadowDistance");
 		optionsTextures = PlayerPrefs.GetInt("MasterTextureLimit");
@@ -399,8 +401,8 @@ public class OptionsMenu : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("FullScreen", optionsWindowed);
 				PlayerPrefs.SetInt("ResolutionSetting", optionsResolution);
-				// Indexes resolutions directly, so a saved ResolutionSetting beyond the current
-				// monitor's list length will throw here.
+				// Indexes resolutions directly; GetSavedOptionSettings keeps a saved ResolutionSetting
+				// within the current monitor's list.
 				PlayerPrefs.SetInt("ScreenResWidth", resolutions[optionsResolution].width);
 				PlayerPrefs.SetInt("ScreenResHeight", resolutions[optionsResolution].height);
 			}

@@ -303,6 +303,21 @@ public class OptionsTests : SceneTest
     }
 
     [Fact]
+    public void SavedDetailsAndAResolutionSavedOnABiggerMonitorAreKept()
+    {
+        PlayerPrefs.SetInt("FullScreen", 1);
+        PlayerPrefs.SetInt("ResolutionSetting", 3);
+        PlayerPrefs.SetInt("GraphicsQuality", 3);
+        Menu();
+        OptionsMenu options = OpenOptions();
+        Assert.Equal("图形质量: 极高", options.Text_GraphicsQuality.text);
+        Assert.Equal("阴影距离: 关", options.Text_Shadows.text);
+        Assert.Equal("1920 x 1080", options.Text_Resolution.text);
+        options.SaveOptions();
+        Assert.Equal(1920, PlayerPrefs.GetInt("ScreenResWidth"));
+    }
+
+    [Fact]
     public void PresetsSetTheirDetailValues()
     {
         Menu();

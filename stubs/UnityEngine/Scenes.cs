@@ -34,6 +34,20 @@ namespace UnityEngine.Audio
 
 namespace UnityEngine.Events
 {
-    /// <summary>The callback type of Unity's UI events; the scripts only name this namespace.</summary>
+    /// <summary>The callback types of Unity's UI events.</summary>
     public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    /// <summary>A UI event with one argument: its listeners are called in the order they were added.</summary>
+    public class UnityEvent<T0>
+    {
+        private readonly List<UnityAction<T0>> m_listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { m_listeners.Add(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in m_listeners.ToArray()) call(arg0);
+        }
+    }
 }
