@@ -361,6 +361,18 @@ public class UniverseOptionsManager : MonoBehaviour
         inputFieldUniverseName.text = name;
         SetUniverseName(name);
 
+        // Editable until a hosted world that this player does not own locks them again, so a lock
+        // from a server viewed before does not carry over.
+        sliderAlienAmount.interactable = true;
+        sliderAlienAttack.interactable = true;
+        sliderAlienHealth.interactable = true;
+        sliderResourceModifier.interactable = true;
+        sliderResourceRecharge.interactable = true;
+        sliderSpecialDrop.interactable = true;
+        sliderPlayerXPModifier.interactable = true;
+        sliderPlayerProficiencyModifier.interactable = true;
+        sliderPlayerLevelPoints.interactable = true;
+
         // Alien amount has four levels (0 to 3). The other settings have five (0 to 4).
         a1 = Mathf.Clamp(a1, 0, 3);
         // Setting slider.value raises onValueChanged only when the value actually changes, so the

@@ -423,5 +423,10 @@ public class UniverseOptionsTests : SceneTest
         info.ownerName = "player";
         universe.InitializeSettings(info);
         Assert.True(universe.sliderPlayerLevelPoints.interactable);
+
+        info.ownerName = "someone";
+        universe.InitializeSettings(info);
+        universe.InitializeSettings(null);
+        Assert.True(universe.sliderAlienAmount.interactable);
     }
 }
