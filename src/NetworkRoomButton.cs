@@ -63,6 +63,9 @@ public class NetworkRoomButton : MonoBehaviour {
             return;
         }
         RoomInfo[] rooms = PhotonNetwork.GetRoomList();
+        // A room that is no longer listed has no players left.
+        m_numPlayers = 0;
+        Text_Players.text = m_numPlayers + "/" + m_numMaxPlayers;
         for(int i = 0; i < rooms.Length; i++) {
             // Photon room names are roomName and sceneName joined with an underscore.
             if(rooms[i].name == roomName + "_" + sceneName) {
