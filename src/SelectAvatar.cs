@@ -166,8 +166,8 @@ public class SelectAvatar : MonoBehaviour
 						UnityEngine.Debug.LogError("Error parsing data: " + ex);
 					}
 				}
-				this.SelectDefaultAvatar();
 				this.m_noAvatarsFound = false;
+				this.SelectDefaultAvatar();
 				this.mainMenu.DismissLoader();
 			}
 		}
