@@ -415,7 +415,8 @@ public class UniverseOptionsManager : MonoBehaviour
 
     public void SetUniverseName(string name)
     {
-        UniverseName = name;
+        // ':' separates the saved fields, so it is left out of the name.
+        UniverseName = name.Replace(":", string.Empty);
     }
 
     /// <summary>
