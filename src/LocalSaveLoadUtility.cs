@@ -606,7 +606,7 @@ public static class LocalSaveLoadUtility
         // open the text
         TextAsset textFile = (TextAsset)Resources.Load("RandomNames");
         // split lines
-        string[] lines = textFile.text.Split('\n');
+        string[] lines = textFile.text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         return lines[Random.Range(0, lines.Length)].Trim();
     }
 }
