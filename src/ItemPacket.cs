@@ -59,12 +59,12 @@ public class ItemPacket
 		{
 			return null;
 		}
-		ItemPacket[] array2 = new ItemPacket[array.Length];
-		for (int i = 0; i < array2.Length; i++)
+		ItemPacket[] copy = new ItemPacket[array.Length];
+		for (int i = 0; i < copy.Length; i++)
 		{
-			array2[i] = new ItemPacket(array[i]);
+			copy[i] = new ItemPacket(array[i]);
 		}
-		return array2;
+		return copy;
 	}
 
 	public override string ToString()

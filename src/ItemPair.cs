@@ -21,11 +21,11 @@ public class ItemPair
 		{
 			return null;
 		}
-		ItemPair[] array2 = new ItemPair[array.Length];
-		for (int i = 0; i < array2.Length; i++)
+		ItemPair[] copy = new ItemPair[array.Length];
+		for (int i = 0; i < copy.Length; i++)
 		{
-			array2[i] = new ItemPair(array[i].type, array[i].amount);
+			copy[i] = new ItemPair(array[i].type, array[i].amount);
 		}
-		return array2;
+		return copy;
 	}
 }
