@@ -39,7 +39,7 @@ public class DebugUIManager : MonoBehaviour
     // tied to events on a player instantiation
     public void SpawnPlayerDebugUIPanel(PlayerHealth health, PlayerControl control)
     {
-        PlayerDebugPanel debugPanel = Instantiate(playerDebugPanelPrefab, Vector3.zero, Quaternion.identity) as PlayerDebugPanel;
+        PlayerDebugPanel debugPanel = Instantiate(playerDebugPanelPrefab, Vector3.zero, Quaternion.identity);
 
         debugPanel.SetPlayerTargets(health, control);
         // worldPositionStays is false so the panel takes the canvas's local layout instead of
@@ -49,7 +49,7 @@ public class DebugUIManager : MonoBehaviour
 
     public void SpawnCreatureDebugUIPanel(CreatureHealth creature)
     {
-        CreatureDebugPanel debugPanel = Instantiate(creatureDebugPanelPrefab, Vector3.zero, Quaternion.identity) as CreatureDebugPanel;
+        CreatureDebugPanel debugPanel = Instantiate(creatureDebugPanelPrefab, Vector3.zero, Quaternion.identity);
 
         debugPanel.creatureTarget = creature;
         debugPanel.transform.SetParent(transform, false);
@@ -57,7 +57,7 @@ public class DebugUIManager : MonoBehaviour
 
     public void SpawnDroidDebugUIPanel(RepairDroidController droid)
     {
-        DroidDebugPanel debugPanel = Instantiate(droidDebugPanelPrefab, Vector3.zero, Quaternion.identity) as DroidDebugPanel;
+        DroidDebugPanel debugPanel = Instantiate(droidDebugPanelPrefab, Vector3.zero, Quaternion.identity);
 
         debugPanel.droidTarget = droid;
         debugPanel.transform.SetParent(transform, false);

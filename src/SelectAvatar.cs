@@ -234,11 +234,11 @@ public class SelectAvatar : MonoBehaviour
 	}
 	private void AddNewAvatarSelection(AvatarSettings newAvatar, List<string> ownedVehicles, List<string> ownedStructures)
 	{
-		AvatarSelection avatarSelection = UnityEngine.Object.Instantiate(this.avatarSelectionPrefab, Vector3.zero, Quaternion.identity) as AvatarSelection;
+		AvatarSelection avatarSelection = UnityEngine.Object.Instantiate(this.avatarSelectionPrefab, Vector3.zero, Quaternion.identity);
 		avatarSelection.SetAvatarSettings(this, newAvatar, ownedVehicles, ownedStructures);
 		RectTransform rectTransform = avatarSelection.GetComponent<RectTransform>();
 		rectTransform.SetParent(this.selectionContainer, false);
-		rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, -90f - 100f * (float)this.m_avatarSelections.Count);
+		rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, -90f - 100f * this.m_avatarSelections.Count);
 		this.m_avatarSelections.Add(avatarSelection);
 	}
 	private void RePositionAvatarSelections()
@@ -246,7 +246,7 @@ public class SelectAvatar : MonoBehaviour
 		for (int i = 0; i < this.m_avatarSelections.Count; i++)
 		{
 			RectTransform rectTransform = this.m_avatarSelections[i].GetComponent<RectTransform>();
-			rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, -90f - 100f * (float)i);
+			rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, -90f - 100f * i);
 		}
 	}
 	private void CleanUpAvatarSelectionUI()
